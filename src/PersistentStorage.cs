@@ -6,7 +6,7 @@ namespace GHIElectronics.NETMF.IO
     public class PersistentStorage : IDisposable
     {
         /// <summary>
-        /// Not touched by the shown managed code; fields declared here are laid out for the native
+        /// Not touched by the managed code; fields declared here are laid out for the native
         /// InternalCall methods.
         /// </summary>
         private byte disposed;
